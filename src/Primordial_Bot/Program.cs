@@ -47,7 +47,7 @@ namespace Primordial_Bot
         /// </summary>
         public static void UpdateStatsFile(string sType)
         {
-            string[] statsLines = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt");
+            string[] statsLines = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt");
 
             if (sType == "gst")
             {
@@ -76,7 +76,7 @@ namespace Primordial_Bot
 
             // The whole file is rewritten each call, other lines exactly as read; an unknown sType
             // rewrites it unchanged.
-            File.WriteAllLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt", statsLines);
+            File.WriteAllLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt", statsLines);
         }
 
         private static void Main(string[] args) => new Program().RunBotAsync().GetAwaiter().GetResult();
@@ -89,15 +89,15 @@ namespace Primordial_Bot
 
             // A missing line yields null and Int32.Parse then throws; non-numeric text throws
             // FormatException, so startup stops.
-            globalSavesTotal = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(0));
-            accountsCreated = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(1));
-            totalInjections = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(2));
-            totalAltInjections = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(3));
+            globalSavesTotal = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(0));
+            accountsCreated = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(1));
+            totalInjections = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(2));
+            totalAltInjections = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(3));
             // Derived only here and never written back; 12 injections plus 3 alt injections gives
             // 15.
             totalInjectionsGlobal = totalInjections + totalAltInjections;
-            totalHerbiesSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(4));
-            totalCarnivoresSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"\_GlobalStatistics.txt").ElementAtOrDefault(5));
+            totalHerbiesSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(4));
+            totalCarnivoresSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(5));
 
             _client = new DiscordSocketClient();
             _commands = new CommandService();

@@ -45,7 +45,7 @@ namespace Primordial_Bot_V1.Modules
             if (User.Roles.Contains(role))
             {
 
-                string[] bannedUsers = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                string[] bannedUsers = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < bannedUsers.Length; i++)
                 {
@@ -55,7 +55,7 @@ namespace Primordial_Bot_V1.Modules
                     }
                 }
 
-                using (StreamWriter writer = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt", false))
+                using (StreamWriter writer = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt", false))
                 {
                     writer.WriteLine(sb.ToString());
                 }
@@ -76,7 +76,7 @@ namespace Primordial_Bot_V1.Modules
             if (User.Roles.Contains(role) | User.Roles.Contains(modRole))
             {
                 Console.WriteLine("Admin/Moderator has banned the user: " + param);
-                using (StreamWriter writer = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt", true))
+                using (StreamWriter writer = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt", true))
                 {
                     writer.WriteLine(param);
                 }
@@ -119,10 +119,10 @@ namespace Primordial_Bot_V1.Modules
                 }
 
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + param + "\\discordSteamID.txt";
-                string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + paramTwo;
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param + "/discordSteamID.txt";
+                string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + paramTwo;
 
-                Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + param, true);
+                Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param, true);
                 if (Directory.Exists(saveDirectory))
                 {
                     Directory.Delete(saveDirectory, true);
@@ -195,7 +195,7 @@ namespace Primordial_Bot_V1.Modules
             var users = new List<Discord.WebSocket.SocketGuildUser>();
             users.AddRange(Context.Guild.Users);
 
-            string discordLinkedProfiles = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\";
+            string discordLinkedProfiles = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/";
             List<string> discordProfileIDs = new List<string>();
             List<string> discordSteamIDs = new List<string>();
 
@@ -416,9 +416,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -445,24 +445,24 @@ namespace Primordial_Bot_V1.Modules
                 {
 
                     DateTime nowDateTime = DateTime.Now;
-                    string LogPath = AppDomain.CurrentDomain.BaseDirectory + "\\LOGS\\RegistrationLog.txt";
+                    string LogPath = AppDomain.CurrentDomain.BaseDirectory + "/LOGS/RegistrationLog.txt";
 
-                    if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\LOGS\\") == false)
+                    if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/LOGS/") == false)
                     {
-                        Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\LOGS\\");
+                        Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "/LOGS/");
                     }
 
                     List<string> builder = new List<string>();
-                    string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                    string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                     bool userExists = false;
                     bool directoryExists = false;
 
-                    directoryExists = Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\");
+                    directoryExists = Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/");
 
                     if (!directoryExists)
                     {
-                        Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\");
+                        Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/");
                     }
 
                     if (File.Exists(discordIDCheck) == true)
@@ -496,7 +496,7 @@ namespace Primordial_Bot_V1.Modules
                                 sw.WriteLine("SaveAgainTime-" + nowDateTime.ToString());
                             }
                             using (StreamWriter sw =
-                                new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\RegisteredSteamIDS.txt", true))
+                                new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/RegisteredSteamIDS.txt", true))
                             {
                                 sw.WriteLine(steam64ID);
                             }
@@ -576,7 +576,7 @@ namespace Primordial_Bot_V1.Modules
                         }
 
                         using (StreamWriter sw =
-                                    File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "\\RegisteredSteamIDS.txt"))
+                                    File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "/RegisteredSteamIDS.txt"))
                         {
                             sw.WriteLine(steam64ID);
                         }
@@ -631,16 +631,16 @@ namespace Primordial_Bot_V1.Modules
 
             if (user.Roles.Contains(role))
             {
-                DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\");
+                DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/");
                 DirectoryInfo[] directories = dir.GetDirectories();
                 DateTime nowTime = DateTime.Now;
                 for (int i = 0; i < directories.Length; i++)
                 {
-                    string[] clientData = File.ReadAllLines(directories[i].FullName + "\\discordSteamID.txt");
+                    string[] clientData = File.ReadAllLines(directories[i].FullName + "/discordSteamID.txt");
                     clientData[1] = "SaveAgainTime-" + nowTime.ToString();
 
                     using (StreamWriter sw =
-                        new StreamWriter(directories[i].FullName + "\\discordSteamID.txt", false))
+                        new StreamWriter(directories[i].FullName + "/discordSteamID.txt", false))
                     {
                         sw.WriteLine(clientData[0]);
                         sw.WriteLine(clientData[1]);
@@ -660,14 +660,14 @@ namespace Primordial_Bot_V1.Modules
 
             if (user.Roles.Contains(role))
             {
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID + "\\discordSteamID.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID + "/discordSteamID.txt"))
                 {
-                    string[] clientData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID + "\\discordSteamID.txt");
+                    string[] clientData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID + "/discordSteamID.txt");
                     DateTime nowTime = DateTime.Now;
                     clientData[1] = "SaveAgainTime-" + nowTime.ToString();
 
                     using (StreamWriter sw =
-                        new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID + "\\discordSteamID.txt", false))
+                        new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID + "/discordSteamID.txt", false))
                     {
                         sw.WriteLine(clientData[0]);
                         sw.WriteLine(clientData[1]);
@@ -699,7 +699,7 @@ namespace Primordial_Bot_V1.Modules
                 DateTime nowTime = DateTime.Now;
                 DateTime lastSaveTime = DateTime.Now;
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
                 bool userExists = false;
 
 
@@ -765,13 +765,13 @@ namespace Primordial_Bot_V1.Modules
 
                 ulong discordID = user.Id;
                 string steam64ID = string.Empty;
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID.ToString() + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID.ToString() + "/discordSteamID.txt";
 
-                if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID.ToString()))
+                if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID.ToString()))
                 {
                     string[] fContents = File.ReadAllLines(discordIDCheck);
 
-                    Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + discordID.ToString(), true);
+                    Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + discordID.ToString(), true);
 
                     foreach (string s in fContents)
                     {
@@ -785,7 +785,7 @@ namespace Primordial_Bot_V1.Modules
                     }
 
 
-                    string[] regFile = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\RegisteredSteamIDS.txt");
+                    string[] regFile = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/RegisteredSteamIDS.txt");
 
                     for (int i = 0; i < regFile.Length; i++)
                     {
@@ -799,7 +799,7 @@ namespace Primordial_Bot_V1.Modules
                     regFile = regFile.Where(x => !string.IsNullOrEmpty(x)).ToArray();
 
                     using (StreamWriter sw =
-                                new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\RegisteredSteamIDS.txt", false))
+                                new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/RegisteredSteamIDS.txt", false))
                     {
                         for (int i = 0; i < regFile.Length; i++)
                         {
@@ -807,7 +807,7 @@ namespace Primordial_Bot_V1.Modules
                         }
                     }
 
-                    string pathToPlayerSave = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                    string pathToPlayerSave = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
                     if (Directory.Exists(pathToPlayerSave))
                     {
                         Directory.Delete(pathToPlayerSave, true);
@@ -855,7 +855,7 @@ namespace Primordial_Bot_V1.Modules
                 DateTime nowTime = DateTime.Now;
                 DateTime lastSaveTime = DateTime.Now;
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
                 bool userExists = false;
 
                 string[] discordFileList = File.ReadAllLines(discordIDCheck);
@@ -879,9 +879,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -916,7 +916,7 @@ namespace Primordial_Bot_V1.Modules
                         if ((userExists == true) && (canSave >= 0))
                         {
 
-                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                             if (Directory.Exists(saveDirectory) == false)
                             {
@@ -1052,7 +1052,7 @@ namespace Primordial_Bot_V1.Modules
                                     }
 
                                     using (StreamWriter sw =
-                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt", false))
+                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt", false))
                                     {
                                         for (int i = 0; i < discordFileList.Length; i++)
                                         {
@@ -1120,7 +1120,7 @@ namespace Primordial_Bot_V1.Modules
 
             if (Program.devMode == false || user.Roles.Contains(role))
             {
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
 
                 string steam64ID = string.Empty;
@@ -1147,9 +1147,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -1179,7 +1179,7 @@ namespace Primordial_Bot_V1.Modules
 
                         if (userExists == true)
                         {
-                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                             if (Directory.Exists(saveDirectory) == false)
                             {
@@ -1279,7 +1279,7 @@ namespace Primordial_Bot_V1.Modules
                     return;
                 }
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
                 string steam64ID = string.Empty;
                 bool userExists = false;
                 string[] discordFileList = File.ReadAllLines(discordIDCheck);
@@ -1298,9 +1298,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -1332,7 +1332,7 @@ namespace Primordial_Bot_V1.Modules
                         {
 
 
-                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                             if (Directory.Exists(saveDirectory) == false)
                             {
@@ -1451,7 +1451,7 @@ namespace Primordial_Bot_V1.Modules
                     return;
                 }
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                 string steam64ID = string.Empty;
                 bool userExists = false;
@@ -1481,9 +1481,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -1518,7 +1518,7 @@ namespace Primordial_Bot_V1.Modules
 
                         if ((userExists == true) && (canSave >= 0))
                         {
-                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                            string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                             if (Directory.Exists(saveDirectory) == false)
                             {
@@ -1660,7 +1660,7 @@ namespace Primordial_Bot_V1.Modules
                                 }
 
                                 using (StreamWriter sw =
-                                   new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt", false))
+                                   new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt", false))
                                 {
                                     for (int i = 0; i < discordFileList.Length; i++)
                                     {
@@ -1764,7 +1764,7 @@ namespace Primordial_Bot_V1.Modules
                                     }
                                 }
                                 using (StreamWriter sw =
-                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt", false))
+                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt", false))
                                 {
                                     for (int i = 0; i < discordFileList.Length; i++)
                                     {
@@ -1858,7 +1858,7 @@ namespace Primordial_Bot_V1.Modules
                                 }
 
                                 using (StreamWriter sw =
-                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt", false))
+                                       new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt", false))
                                 {
                                     for (int i = 0; i < discordFileList.Length; i++)
                                     {
@@ -1928,7 +1928,7 @@ namespace Primordial_Bot_V1.Modules
             {
 
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                 string steam64ID = string.Empty;
                 bool userExists = false;
@@ -1950,9 +1950,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -1982,7 +1982,7 @@ namespace Primordial_Bot_V1.Modules
                     bool currentDinoExist = false;
                     string theIslePlayerDataPath = Program.theIsleDirectory + steam64ID + ".json";
 
-                    string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                    string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                     List<string> filesInPath = Directory.Exists(saveDirectory) ? Directory.GetFiles(saveDirectory).Select(Path.GetFileName).ToList() : new List<string>();
 
@@ -2064,9 +2064,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -2092,7 +2092,7 @@ namespace Primordial_Bot_V1.Modules
 
                 if (!isUserBanned)
                 {
-                    string[] steamIDs = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\RegisteredSteamIDS.txt");
+                    string[] steamIDs = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/RegisteredSteamIDS.txt");
                     if (steamIDs.Length != 0)
                     {
                         for (int i = 0; i < steamIDs.Length; i++)
@@ -2168,7 +2168,7 @@ namespace Primordial_Bot_V1.Modules
 
                         if (properParam)
                         {
-                            string[] growthRates = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\GrowthRates.txt");
+                            string[] growthRates = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/GrowthRates.txt");
                             bool dinoOnServer = false;
 
                             string theIslePlayerDataPath = Program.theIsleDirectory + param + ".json";
@@ -2310,9 +2310,9 @@ namespace Primordial_Bot_V1.Modules
                                 List<string> sb = new List<string>();
                                 string finalVal = "";
 
-                                string[] templateData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionTemplate.txt");
-                                string[] spawnPositions = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionSpawnPoints.txt");
-                                string[] spawnRotations = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionSpawnPointRotations.txt");
+                                string[] templateData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionTemplate.txt");
+                                string[] spawnPositions = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionSpawnPoints.txt");
+                                string[] spawnRotations = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionSpawnPointRotations.txt");
 
                                 Random r = new Random();
                                 int rndIndex = r.Next(0, spawnPositions.Length);
@@ -2479,7 +2479,7 @@ namespace Primordial_Bot_V1.Modules
                 string steam64ID = string.Empty;
                 bool userExists = false;
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                 if (File.Exists(discordIDCheck))
                 {
@@ -2500,9 +2500,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -2585,7 +2585,7 @@ namespace Primordial_Bot_V1.Modules
                      */
                     if (properParam)
                     {
-                        string[] growthRates = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\GrowthRates.txt");
+                        string[] growthRates = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/GrowthRates.txt");
                         bool dinoOnServer = false;
 
                         if (File.Exists(discordIDCheck))
@@ -2720,9 +2720,9 @@ namespace Primordial_Bot_V1.Modules
                                 List<string> sb = new List<string>();
                                 string finalVal = "";
 
-                                string[] templateData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionTemplate.txt");
-                                string[] spawnPositions = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionSpawnPoints.txt");
-                                string[] spawnRotations = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\InjectionSpawnPointRotations.txt");
+                                string[] templateData = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionTemplate.txt");
+                                string[] spawnPositions = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionSpawnPoints.txt");
+                                string[] spawnRotations = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/InjectionSpawnPointRotations.txt");
 
                                 Random r = new Random();
                                 int rndIndex = r.Next(0, spawnPositions.Length);
@@ -2883,7 +2883,7 @@ namespace Primordial_Bot_V1.Modules
                 string steam64ID = string.Empty;
                 bool userExists = false;
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "\\Registrations\\" + userID + "\\discordSteamID.txt";
+                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                 if (File.Exists(discordIDCheck) == true)
                 {
@@ -2904,9 +2904,9 @@ namespace Primordial_Bot_V1.Modules
 
                 bool isUserBanned = false;
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt"))
                 {
-                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "\\Bans.txt");
+                    string[] readBanList = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + "/Bans.txt");
 
                     if (readBanList.Length == 0)
                     {
@@ -2934,7 +2934,7 @@ namespace Primordial_Bot_V1.Modules
                     List<string> dinoNames = new List<string>();
                     StringBuilder finalValues = new StringBuilder();
 
-                    string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\PlayerSaves\\" + steam64ID + "\\";
+                    string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
 
                     if (Directory.Exists(saveDirectory) == false)
                     {
