@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Discord;
 using Discord.Commands;
+using Discord.Net.Rest;
 using Discord.WebSocket;
 using Microsoft.Extensions.DependencyInjection;
 using System;
@@ -32,6 +33,7 @@ namespace Primordial_Bot
         public static string backupLocation;
 
         private static string botToken = string.Empty;
+        private static string apiUrl = string.Empty;
 
         public static string adminRole = string.Empty;
         public static string modRole = string.Empty;
@@ -99,7 +101,15 @@ namespace Primordial_Bot
             totalHerbiesSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(4));
             totalCarnivoresSaved = Int32.Parse(File.ReadLines(AppDomain.CurrentDomain.BaseDirectory + @"/_GlobalStatistics.txt").ElementAtOrDefault(5));
 
-            _client = new DiscordSocketClient();
+            // Without the MessageContent intent Discord delivers guild messages with empty content.
+            DiscordSocketConfig config = new DiscordSocketConfig();
+            config.GatewayIntents |= GatewayIntents.MessageContent;
+            // apiUrl points the client at another Discord API, such as the local stand-in.
+            if (apiUrl != string.Empty)
+            {
+                config.RestClientProvider = _ => DefaultRestClientProvider.Create()(apiUrl);
+            }
+            _client = new DiscordSocketClient(config);
             _commands = new CommandService();
 
             _services = new ServiceCollection()
@@ -173,6 +183,11 @@ namespace Primordial_Bot
                 {
                     settingsData[count] = settingsData[count].Replace("backupLocation:", "");
                     backupLocation = settingsData[count];
+                }
+                if (settingsData[count].Contains("apiUrl:"))
+                {
+                    settingsData[count] = settingsData[count].Replace("apiUrl:", "");
+                    apiUrl = settingsData[count];
                 }
             }
         }
