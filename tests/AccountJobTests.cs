@@ -101,6 +101,9 @@ public class AccountJobTests
         Assert.Equal(2, storage.Count(x => x.Kind == "message"));
         Assert.Contains("Command 7:", storage.Last().Text);
         Assert.Contains("!Del - This command deletes your entire account", await bot.Reply("alice", "!Help Account"));
-        Assert.Contains("NOTE #3", await bot.Reply("alice", "!Help Notices"));
+        List<BotAction> notices = await bot.Say("alice", "!Help Notices");
+        Assert.Equal(2, notices.Count(x => x.Kind == "message"));
+        Assert.StartsWith("'''NOTICES'''", notices[1].Text);
+        Assert.Contains("NOTE #3", notices[2].Text);
     }
 }

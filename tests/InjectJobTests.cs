@@ -72,6 +72,17 @@ public class InjectJobTests
     }
 
     [Fact]
+    public async Task AltInject_TakesTheDinoInAnyCase_AndItsGrowth()
+    {
+        await using BotHarness bot = await BotHarness.StartAsync();
+
+        Assert.Contains("bob- your Dino AnkyJuv has been injected", await bot.Reply("bob", "!inject " + Alt + " anky"));
+
+        AssertBuiltFromTemplate(bot, Alt, "AnkyJuv", "0.25");
+        Assert.True(bot.HasRole("bob", StandInServer.HerbivoreRoleId));
+    }
+
+    [Fact]
     public async Task AltInject_RefusesABadSteam64ID_AProtectedID_AndAnUnknownDino()
     {
         await using BotHarness bot = await BotHarness.StartAsync();

@@ -36,4 +36,15 @@ public class ProgramJobTests
 
         Assert.Contains("Total Accounts Registered: 1", await bot.Reply("alice", "!stats"));
     }
+
+    [Fact]
+    public async Task PlayerFileWatcher_ReportsADeletedPlayerFile()
+    {
+        await using BotHarness bot = await BotHarness.StartAsync();
+        bot.WritePlayer(BotHarness.AliceSteam, "RexAdultS");
+
+        File.Delete(bot.PlayerFile(BotHarness.AliceSteam));
+
+        await bot.WaitUntil(() => bot.Console.Contains("PLAYER DIED"), "the watcher");
+    }
 }

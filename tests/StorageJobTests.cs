@@ -110,7 +110,7 @@ public class StorageJobTests
         Assert.Equal(rex, File.ReadAllLines(bot.PlayerFile(Alice)));
         Assert.Equal(new[] { "gfid" + avaID }.Concat(ava), File.ReadAllLines(bot.SlotFile(Alice, "1")));
         Assert.True(bot.HasRole("alice", StandInServer.CarnivoreRoleId));
-        Assert.Equal("2", bot.Stats()[0]);
+        Assert.Equal(new[] { "2", "1", "0", "0", "0", "2" }, bot.Stats());
         Assert.True(bot.SaveTimer("alice") > DateTime.Now.AddMinutes(100));
 
         await bot.Say("admin", "!rpt " + bot.Id("alice"));
@@ -118,10 +118,38 @@ public class StorageJobTests
         Assert.False(File.Exists(bot.PlayerFile(Alice)));
         Assert.Equal(rex, File.ReadAllLines(bot.SlotFile(Alice, "2")).Skip(1));
         Assert.False(bot.HasRole("alice", StandInServer.CarnivoreRoleId));
-        Assert.Equal("3", bot.Stats()[0]);
+        Assert.Equal(new[] { "3", "1", "0", "0", "0", "3" }, bot.Stats());
 
         await bot.Say("admin", "!rpt " + bot.Id("alice"));
         Assert.Contains("You have neither a dino in the storage slot 3 nor on the server", await bot.Reply("alice", "!switch 3"));
+    }
+
+    [Fact]
+    public async Task Switch_MovesTheStoredDinoIntoTheGame_WhenTheServerHasNone()
+    {
+        await using BotHarness bot = await StartWithAlice("AvaJuv");
+        string[] ava = File.ReadAllLines(bot.PlayerFile(Alice));
+        await bot.Reply("alice", "!Save 1");
+        await bot.Reply("alice", "!remove");
+        await bot.Say("admin", "!rpt " + bot.Id("alice"));
+
+        Assert.Contains("Moved storage dino from slot-1- into the game.", await bot.Reply("alice", "!switch 1"));
+
+        Assert.Equal(ava, File.ReadAllLines(bot.PlayerFile(Alice)));
+        Assert.False(File.Exists(bot.SlotFile(Alice, "1")));
+        Assert.True(bot.HasRole("alice", StandInServer.HerbivoreRoleId));
+        Assert.Equal(new[] { "2", "1", "0", "0", "2", "0" }, bot.Stats());
+        Assert.True(bot.SaveTimer("alice") > DateTime.Now.AddMinutes(100));
+    }
+
+    [Fact]
+    public async Task SaveRemoveAndSwitch_AnswerAnUnregisteredMemberWithTheirOwnMessage()
+    {
+        await using BotHarness bot = await BotHarness.StartAsync();
+
+        Assert.Contains("bob- Your Discord isn't registered with the bot", await bot.Reply("bob", "!Save 1"));
+        Assert.Contains("bob- You do not currently have a registered account.", await bot.Reply("bob", "!remove"));
+        Assert.Contains("bob- You must first register your steam64ID", await bot.Reply("bob", "!switch 1"));
     }
 
     [Fact]

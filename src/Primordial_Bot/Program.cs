@@ -41,6 +41,7 @@ namespace Primordial_Bot
         public static bool devMode = false;
         private CommandService _commands;
         private IServiceProvider _services;
+        private FileSystemWatcher _playerFileWatcher;
 
         /// <summary>
         /// Writes one in-memory total back to its line of _GlobalStatistics.txt. Lines 0 to 5 hold
@@ -88,6 +89,11 @@ namespace Primordial_Bot
             // Runs first because botToken and the role and channel IDs come only from the settings
             // file.
             await ParseSettingsFile();
+
+            // Reports player files deleted from the game server's folder.
+            _playerFileWatcher = new FileSystemWatcher(theIsleDirectory);
+            _playerFileWatcher.Deleted += OnChanged;
+            _playerFileWatcher.EnableRaisingEvents = true;
 
             // A missing line yields null and Int32.Parse then throws; non-numeric text throws
             // FormatException, so startup stops.

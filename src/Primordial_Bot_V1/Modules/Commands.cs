@@ -858,7 +858,7 @@ namespace Primordial_Bot_V1.Modules
                 string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
                 bool userExists = false;
 
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                 foreach (string s in discordFileList)
                 {
@@ -1127,7 +1127,7 @@ namespace Primordial_Bot_V1.Modules
                 bool userExists = false;
                 DateTime nowTime = DateTime.Now;
                 DateTime lastSaveTime = DateTime.Now;
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
                 foreach (string s in discordFileList)
                 {
                     if (s.Contains(userID))
@@ -1458,7 +1458,7 @@ namespace Primordial_Bot_V1.Modules
                 DateTime nowTime = DateTime.Now;
                 DateTime lastSaveTime = DateTime.Now;
 
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                 foreach (string s in discordFileList)
                 {
@@ -1611,8 +1611,8 @@ namespace Primordial_Bot_V1.Modules
                                     var removeRole = user.Guild.GetRole(removeID);
                                     await user.AddRoleAsync(dinoRole);
                                     await user.RemoveRoleAsync(removeRole);
-                                    Program.UpdateStatsFile("ths");
                                     Program.totalHerbiesSaved++;
+                                    Program.UpdateStatsFile("ths");
                                 }
                                 else
                                 {
@@ -1622,8 +1622,8 @@ namespace Primordial_Bot_V1.Modules
                                     var removeRole = user.Guild.GetRole(removeID);
                                     await user.AddRoleAsync(dinoRole);
                                     await user.RemoveRoleAsync(removeRole);
-                                    Program.UpdateStatsFile("tcs");
                                     Program.totalCarnivoresSaved++;
+                                    Program.UpdateStatsFile("tcs");
                                 }
 
                                 clientGameData = clientGameData.Where(x => !string.IsNullOrEmpty(x)).ToArray();
@@ -1674,38 +1674,7 @@ namespace Primordial_Bot_V1.Modules
                             else if (!currentDinoExist && storageDinoExist) //storage param exist only
                             {
 
-                                GetFileID gfid = new GetFileID();
-                                ulong id = gfid.FileID(theIslePlayerDataPath);
-
                                 string[] storageSlotData = File.ReadAllLines(saveDirectory + param + ".json");
-
-                                string[] filePaths = Directory.GetFiles(saveDirectory);
-                                int indexOfIDFound = -100;
-                                for (int i = 0; i < filePaths.Length; i++)
-                                {
-                                    if (indexOfIDFound == -100)
-                                    {
-                                        foreach (string line in File.ReadLines(filePaths[i]))
-                                        {
-
-                                            if (line.Contains(id.ToString()))
-                                            {
-                                                indexOfIDFound = i;
-                                                break;
-                                            }
-
-                                        }
-                                    }
-                                    else
-                                    {
-                                        break;
-                                    }
-
-                                }
-                                if (indexOfIDFound != -100)
-                                {
-                                    File.Delete(filePaths[indexOfIDFound]);
-                                }
 
                                 if (storageSlotData[0].Contains("gfid"))
                                 {
@@ -1725,8 +1694,8 @@ namespace Primordial_Bot_V1.Modules
                                     var removeRole = user.Guild.GetRole(removeID);
                                     await user.AddRoleAsync(dinoRole);
                                     await user.RemoveRoleAsync(removeRole);
-                                    Program.UpdateStatsFile("ths");
                                     Program.totalHerbiesSaved++;
+                                    Program.UpdateStatsFile("ths");
                                 }
                                 else
                                 {
@@ -1736,8 +1705,8 @@ namespace Primordial_Bot_V1.Modules
                                     var removeRole = user.Guild.GetRole(removeID);
                                     await user.AddRoleAsync(dinoRole);
                                     await user.RemoveRoleAsync(removeRole);
-                                    Program.UpdateStatsFile("tcs");
                                     Program.totalCarnivoresSaved++;
+                                    Program.UpdateStatsFile("tcs");
                                 }
 
 
@@ -1835,13 +1804,13 @@ namespace Primordial_Bot_V1.Modules
 
                                 if (t == "H")
                                 {
-                                    Program.UpdateStatsFile("ths");
                                     Program.totalHerbiesSaved++;
+                                    Program.UpdateStatsFile("ths");
                                 }
                                 else
                                 {
-                                    Program.UpdateStatsFile("tcs");
                                     Program.totalCarnivoresSaved++;
+                                    Program.UpdateStatsFile("tcs");
                                 }
 
                                 Program.globalSavesTotal++;
@@ -2113,9 +2082,9 @@ namespace Primordial_Bot_V1.Modules
 
                     if (!registeredIDExists)
                     {
-                        param = char.ToUpper(param[0]) + param.Substring(1);
+                        paramTwo = char.ToUpper(paramTwo[0]) + paramTwo.Substring(1);
 
-                        string origParam = param;
+                        string origParam = paramTwo;
 
 
                         bool properParam = false;
@@ -3170,8 +3139,6 @@ namespace Primordial_Bot_V1.Modules
                     builder.AppendLine("Injections: They have NO time limit, inject as much as you want. But you will be injected in as a Juvi. So it will still be hard work.");
                     builder.AppendLine("");
                     builder.AppendLine("Just because you load back in - this doesn't mean your dino is granted protection from spawn kills, or anything else that may kill your Dino. Your dino will NOT be grown back! Period, for any circumstance.```");
-
-                    await ReplyAsync(builder.ToString());
                 }
 
                 await ReplyAsync(builder.ToString());
