@@ -70,9 +70,7 @@ public class AdminJobTests
     public async Task Rel_DeletesTheRegistrationAndSaves_AfterCheckingTheSteam64ID()
     {
         await using BotHarness bot = await BotHarness.StartAsync();
-        await bot.Register("alice", BotHarness.AliceSteam);
-        bot.WritePlayer(BotHarness.AliceSteam, "RexAdultS");
-        await bot.Reply("alice", "!Save 1");
+        await bot.RegisterAndSave("alice", BotHarness.AliceSteam);
 
         Assert.Contains("You are not using the proper ID", await bot.Reply("mod", "!Rel " + bot.Id("alice") + " 7656119800000000x"));
         Assert.Contains("It must be 17 digits long. The size of the ID you sent was 5", await bot.Reply("mod", "!Rel " + bot.Id("alice") + " 76561"));
@@ -88,13 +86,10 @@ public class AdminJobTests
     public async Task Rat_ResetsEveryRegisteredUsersSaveTimer()
     {
         await using BotHarness bot = await BotHarness.StartAsync();
-        foreach ((string member, string steam) in new[] { ("alice", BotHarness.AliceSteam), ("bob", BotHarness.BobSteam) })
-        {
-            await bot.Register(member, steam);
-            bot.WritePlayer(steam, "RexAdultS");
-            await bot.Reply(member, "!Save 1");
-            Assert.True(bot.SaveTimer(member) > DateTime.Now.AddMinutes(100));
-        }
+        await bot.RegisterAndSave("alice", BotHarness.AliceSteam);
+        await bot.RegisterAndSave("bob", BotHarness.BobSteam);
+        Assert.True(bot.SaveTimer("alice") > DateTime.Now.AddMinutes(100));
+        Assert.True(bot.SaveTimer("bob") > DateTime.Now.AddMinutes(100));
 
         await bot.Say("admin", "!rat");
 
@@ -106,12 +101,8 @@ public class AdminJobTests
     public async Task Rpt_ResetsOneUsersSaveTimer_AndReportsAnUnknownID()
     {
         await using BotHarness bot = await BotHarness.StartAsync();
-        foreach ((string member, string steam) in new[] { ("alice", BotHarness.AliceSteam), ("bob", BotHarness.BobSteam) })
-        {
-            await bot.Register(member, steam);
-            bot.WritePlayer(steam, "RexAdultS");
-            await bot.Reply(member, "!Save 1");
-        }
+        await bot.RegisterAndSave("alice", BotHarness.AliceSteam);
+        await bot.RegisterAndSave("bob", BotHarness.BobSteam);
 
         Assert.Empty(await bot.Reply("admin", "!rpt " + bot.Id("alice")));
 
@@ -124,9 +115,7 @@ public class AdminJobTests
     public async Task AdminCommands_DoNothingForOtherMembers()
     {
         await using BotHarness bot = await BotHarness.StartAsync();
-        await bot.Register("alice", BotHarness.AliceSteam);
-        bot.WritePlayer(BotHarness.AliceSteam, "RexAdultS");
-        await bot.Reply("alice", "!Save 1");
+        await bot.RegisterAndSave("alice", BotHarness.AliceSteam);
         DateTime timer = bot.SaveTimer("alice");
         await bot.Say("admin", "!Ban " + bot.Id("bob"));
 

@@ -165,6 +165,14 @@ public sealed class BotHarness : IAsyncDisposable
         Assert.Contains("Successfully linked", await Reply(member, "!reg " + steam64ID));
     }
 
+    /// <summary>Registers the member and saves a carnivore of theirs into slot 1, which starts their save timer.</summary>
+    public async Task RegisterAndSave(string member, string steam64ID)
+    {
+        await Register(member, steam64ID);
+        WritePlayer(steam64ID, "RexAdultS");
+        Assert.Contains("Successfully Backed up", await Reply(member, "!Save 1"));
+    }
+
     public async ValueTask DisposeAsync()
     {
         if (bot != null && !bot.HasExited)
