@@ -34,6 +34,9 @@ public class AccountJobTests
         await bot.Register("alice", BotHarness.AliceSteam);
         Assert.Contains("has been registered. Transient Command Terminated.", await bot.Reply("alice", "!reg " + BotHarness.BobSteam));
         Assert.Equal(2, File.ReadAllLines(bot.RegistrationFile("alice")).Length);
+        Assert.Contains("bob- Either your DiscordID or Steam64 ID has been registered.", await bot.Reply("bob", "!reg " + BotHarness.AliceSteam));
+        Assert.False(Directory.Exists(bot.BotPath("Registrations/" + bot.Id("bob"))));
+        Assert.Equal(new[] { BotHarness.AliceSteam }, File.ReadAllLines(bot.BotPath("RegisteredSteamIDS.txt")));
         Assert.Equal("1", bot.Stats()[1]);
     }
 
@@ -44,6 +47,7 @@ public class AccountJobTests
         await bot.Register("alice", BotHarness.AliceSteam);
 
         Assert.Contains("alice- You can save again in - [0:0:0]", await bot.Reply("alice", "!ST"));
+        Assert.Contains("bob- You can save again in - [0:0:0]", await bot.Reply("bob", "!ST"));
 
         bot.WritePlayer(BotHarness.AliceSteam, "RexAdultS");
         await bot.Reply("alice", "!Save 1");

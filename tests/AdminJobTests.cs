@@ -80,6 +80,7 @@ public class AdminJobTests
 
         Assert.False(Directory.Exists(bot.BotPath("Registrations/" + bot.Id("alice"))));
         Assert.False(Directory.Exists(bot.BotPath("PlayerSaves/" + BotHarness.AliceSteam)));
+        await bot.Register("bob", BotHarness.AliceSteam);
     }
 
     [Fact]

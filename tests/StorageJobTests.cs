@@ -40,12 +40,12 @@ public class StorageJobTests
         Assert.Contains("You do not currently have a Dinosaur on the server to save.", await bot.Reply("alice", "!Save 1"));
 
         bot.WritePlayer(Alice, "AvaJuv");
-        await bot.Reply("alice", "!Save 1");
+        await bot.Reply("alice", "!Save 12");
         Assert.Contains("You cannot save at this time: you can save again in [1:59:", await bot.Reply("alice", "!Save 2"));
 
         await bot.Say("admin", "!rpt " + bot.Id("alice"));
-        Assert.Contains("you can not save the same exact dino into two slots", await bot.Reply("alice", "!Save 2"));
-        Assert.False(File.Exists(bot.SlotFile(Alice, "2")));
+        Assert.Contains("you can not save the same exact dino into two slots", await bot.Reply("alice", "!Save 1"));
+        Assert.False(File.Exists(bot.SlotFile(Alice, "1")));
         Assert.Equal("1", bot.Stats()[0]);
     }
 
@@ -150,6 +150,9 @@ public class StorageJobTests
         Assert.Contains("bob- Your Discord isn't registered with the bot", await bot.Reply("bob", "!Save 1"));
         Assert.Contains("bob- You do not currently have a registered account.", await bot.Reply("bob", "!remove"));
         Assert.Contains("bob- You must first register your steam64ID", await bot.Reply("bob", "!switch 1"));
+        await bot.Say("bob", "!Load 1");
+        await bot.Say("bob", "!Reset");
+        Assert.DoesNotContain("discordSteamID.txt", bot.Console);
     }
 
     [Fact]

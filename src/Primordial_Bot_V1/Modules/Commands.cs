@@ -122,7 +122,10 @@ namespace Primordial_Bot_V1.Modules
                 string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param + "/discordSteamID.txt";
                 string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + paramTwo;
 
-                Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param, true);
+                if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param))
+                {
+                    Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param, true);
+                }
                 if (Directory.Exists(saveDirectory))
                 {
                     Directory.Delete(saveDirectory, true);
@@ -455,19 +458,19 @@ namespace Primordial_Bot_V1.Modules
                     List<string> builder = new List<string>();
                     string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
-                    bool userExists = false;
+                    bool userExists = Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/") && Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/", "discordSteamID.txt", SearchOption.AllDirectories).Any(x => File.ReadAllLines(x).Any(s => s.EndsWith("|" + steam64ID)));
                     bool directoryExists = false;
 
                     directoryExists = Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/");
 
-                    if (!directoryExists)
+                    if (!directoryExists && !userExists)
                     {
                         Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/");
                     }
 
-                    if (File.Exists(discordIDCheck) == true)
+                    if (File.Exists(discordIDCheck) == true || userExists)
                     {
-                        string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                        string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                         foreach (string s in discordFileList)
                         {
@@ -703,7 +706,7 @@ namespace Primordial_Bot_V1.Modules
                 bool userExists = false;
 
 
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                 foreach (string s in discordFileList)
                 {
@@ -953,7 +956,7 @@ namespace Primordial_Bot_V1.Modules
 
                                                     string fName = Path.GetFileNameWithoutExtension(filePaths[i]);
 
-                                                    if (fName.Contains(param))
+                                                    if (fName == param)
                                                     {
                                                         sameSlotID = true;
                                                         terminateForLoop = true;
@@ -1282,7 +1285,7 @@ namespace Primordial_Bot_V1.Modules
                 string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
                 string steam64ID = string.Empty;
                 bool userExists = false;
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
                 foreach (string s in discordFileList)
                 {
                     if (s.Contains(userID))
@@ -1902,7 +1905,7 @@ namespace Primordial_Bot_V1.Modules
                 string steam64ID = string.Empty;
                 bool userExists = false;
 
-                string[] discordFileList = File.ReadAllLines(discordIDCheck);
+                string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                 foreach (string s in discordFileList)
                 {
@@ -2202,7 +2205,7 @@ namespace Primordial_Bot_V1.Modules
                                     {
                                         finalVal = "    \"Health\": \"9999\",";
                                     }
-                                    else if (finalVal.Contains("Health"))
+                                    else if (finalVal.Contains("UnlockedCharacters"))
                                     {
                                         finalVal = "    \"UnlockedCharacters\": \"" + paramTwo + "\",";
                                     }
@@ -2351,7 +2354,7 @@ namespace Primordial_Bot_V1.Modules
                                     {
                                         finalVal = "    \"Health\": \"9999\",";
                                     }
-                                    else if (finalVal.Contains("Health"))
+                                    else if (finalVal.Contains("UnlockedCharacters"))
                                     {
                                         finalVal = "    \"UnlockedCharacters\": \"" + paramTwo + "\",";
                                     }
@@ -2623,7 +2626,7 @@ namespace Primordial_Bot_V1.Modules
                                     {
                                         finalVal = "    \"Health\": \"9999\",";
                                     }
-                                    else if (finalVal.Contains("Health"))
+                                    else if (finalVal.Contains("UnlockedCharacters"))
                                     {
                                         finalVal = "    \"UnlockedCharacters\": \"" + param + "\",";
                                     }
@@ -2762,7 +2765,7 @@ namespace Primordial_Bot_V1.Modules
                                     {
                                         finalVal = "    \"Health\": \"9999\",";
                                     }
-                                    else if (finalVal.Contains("Health"))
+                                    else if (finalVal.Contains("UnlockedCharacters"))
                                     {
                                         finalVal = "    \"UnlockedCharacters\": \"" + param + "\",";
                                     }
@@ -2918,7 +2921,7 @@ namespace Primordial_Bot_V1.Modules
                     {
                         finalValues.AppendLine("NAME : SLOT");
                         var files = Directory.GetFiles(saveDirectory)
-                        .OrderBy(f => int.Parse(Path.GetFileNameWithoutExtension(f)))
+                        .OrderBy(f => long.Parse(Path.GetFileNameWithoutExtension(f)))
                         .ToList();
 
                         foreach (var file in files)
@@ -3141,7 +3144,10 @@ namespace Primordial_Bot_V1.Modules
                     builder.AppendLine("Just because you load back in - this doesn't mean your dino is granted protection from spawn kills, or anything else that may kill your Dino. Your dino will NOT be grown back! Period, for any circumstance.```");
                 }
 
-                await ReplyAsync(builder.ToString());
+                if (builder.Length > 0)
+                {
+                    await ReplyAsync(builder.ToString());
+                }
             }
             else
             {
