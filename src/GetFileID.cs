@@ -4,7 +4,7 @@ public class GetFileID
 {
     public ulong FileID(string path)
     {
-        WinAPI.BY_HANDLE_FILE_INFORMATION objectFileInfo = new WinAPI.BY_HANDLE_FILE_INFORMATION();
+        WinAPI.BY_HANDLE_FILE_INFORMATION objectFileInfo;
 
         FileInfo fileInformation = new FileInfo(path);
         FileStream fileStream = fileInformation.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);

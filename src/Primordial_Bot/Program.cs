@@ -205,7 +205,6 @@ namespace Primordial_Bot
         private void OnChanged(object source, FileSystemEventArgs e)
         {
             Console.WriteLine("Test");
-            WatcherChangeTypes wct = e.ChangeType;
 
 
             // Deleted

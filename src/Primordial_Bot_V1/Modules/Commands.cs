@@ -22,7 +22,6 @@ namespace Primordial_Bot_V1.Modules
 
             var user = Context.User as Discord.WebSocket.SocketGuildUser;
 
-            string userID = user.Id.ToString();
             var role = Context.Guild.Roles.FirstOrDefault(x => x.Name == Program.adminRole);
 
             if (user.Roles.Contains(role))
@@ -119,7 +118,6 @@ namespace Primordial_Bot_V1.Modules
                 }
 
 
-                string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param + "/discordSteamID.txt";
                 string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + paramTwo;
 
                 if (Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + param))
@@ -455,7 +453,6 @@ namespace Primordial_Bot_V1.Modules
                         Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "/LOGS/");
                     }
 
-                    List<string> builder = new List<string>();
                     string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
 
                     bool userExists = Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/") && Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "/Registrations/", "discordSteamID.txt", SearchOption.AllDirectories).Any(x => File.ReadAllLines(x).Any(s => s.EndsWith("|" + steam64ID)));
@@ -703,17 +700,11 @@ namespace Primordial_Bot_V1.Modules
                 DateTime lastSaveTime = DateTime.Now;
 
                 string discordIDCheck = AppDomain.CurrentDomain.BaseDirectory + "/Registrations/" + userID + "/discordSteamID.txt";
-                bool userExists = false;
-
 
                 string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
 
                 foreach (string s in discordFileList)
                 {
-                    if (s.Contains(userID))
-                    {
-                        userExists = true;
-                    }
                     if (s.Contains("SaveAgainTime"))
                     {
                         string oldTime = s.Substring(s.LastIndexOf('-') + 1);
@@ -754,10 +745,6 @@ namespace Primordial_Bot_V1.Modules
         {
             var user = Context.User as Discord.WebSocket.SocketGuildUser;
 
-            string userID = user.Id.ToString();
-            string userName = user.Username;
-            string nickName = user.Nickname;
-
             var role = Context.Guild.Roles.FirstOrDefault(x => x.Name == Program.adminRole);
 
             var m = Context.Message;
@@ -780,9 +767,7 @@ namespace Primordial_Bot_V1.Modules
                     {
                         if (s.Contains(discordID.ToString()))
                         {
-                            var line = s;
-
-                            steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                            steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                             break;
                         }
                     }
@@ -867,8 +852,7 @@ namespace Primordial_Bot_V1.Modules
                 {
                     if (s.Contains(userID))
                     {
-                        var line = s;
-                        steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                        steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                         userExists = true;
                     }
                     if (s.Contains("SaveAgainTime"))
@@ -1002,8 +986,6 @@ namespace Primordial_Bot_V1.Modules
                                     string dType = fileContents[1];
                                     string t = ConversionSystem.DinoType(dType);
 
-                                    string dinoType = ConversionSystem.DinoType(fileContents[1]);
-
                                     if (t == "H")
                                     {
                                         ulong roleID = Program.herbivoreRoleID;
@@ -1128,15 +1110,13 @@ namespace Primordial_Bot_V1.Modules
 
                 string steam64ID = string.Empty;
                 bool userExists = false;
-                DateTime nowTime = DateTime.Now;
                 DateTime lastSaveTime = DateTime.Now;
                 string[] discordFileList = File.Exists(discordIDCheck) ? File.ReadAllLines(discordIDCheck) : new string[0];
                 foreach (string s in discordFileList)
                 {
                     if (s.Contains(userID))
                     {
-                        var line = s;
-                        steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                        steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                         userExists = true;
                     }
                     if (s.Contains("SaveAgainTime"))
@@ -1290,8 +1270,7 @@ namespace Primordial_Bot_V1.Modules
                 {
                     if (s.Contains(userID))
                     {
-                        var line = s;
-                        steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                        steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                         userExists = true;
                     }
 
@@ -1467,8 +1446,7 @@ namespace Primordial_Bot_V1.Modules
                 {
                     if (s.Contains(userID))
                     {
-                        var line = s;
-                        steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                        steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                         userExists = true;
 
                     }
@@ -1911,8 +1889,7 @@ namespace Primordial_Bot_V1.Modules
                 {
                     if (s.Contains(userID))
                     {
-                        var line = s;
-                        steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                        steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                         userExists = true;
 
                     }
@@ -2461,8 +2438,7 @@ namespace Primordial_Bot_V1.Modules
                     {
                         if (s.Contains(userID))
                         {
-                            var line = s;
-                            steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                            steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                             userExists = true;
                             break;
                         }
@@ -2865,8 +2841,7 @@ namespace Primordial_Bot_V1.Modules
                     {
                         if (s.Contains(userID))
                         {
-                            var line = s;
-                            steam64ID = line.Substring(line.LastIndexOf('|') + 1);
+                            steam64ID = s.Substring(s.LastIndexOf('|') + 1);
                             userExists = true;
                             break;
                         }
@@ -2903,7 +2878,6 @@ namespace Primordial_Bot_V1.Modules
 
                 if (isUserBanned == false && userExists)
                 {
-                    List<string> dinoNames = new List<string>();
                     StringBuilder finalValues = new StringBuilder();
 
                     string saveDirectory = AppDomain.CurrentDomain.BaseDirectory + "/PlayerSaves/" + steam64ID + "/";
@@ -2976,8 +2950,6 @@ namespace Primordial_Bot_V1.Modules
         {
             var user = Context.User as Discord.WebSocket.SocketGuildUser;
 
-            string userID = user.Id.ToString();
-
             var role = Context.Guild.Roles.FirstOrDefault(x => x.Name == Program.adminRole);
             var m = Context.Message;
             await m.DeleteAsync();
@@ -3004,8 +2976,6 @@ namespace Primordial_Bot_V1.Modules
         public async Task Help(string param)
         {
             var user = Context.User as Discord.WebSocket.SocketGuildUser;
-
-            string userID = user.Id.ToString();
 
             var role = Context.Guild.Roles.FirstOrDefault(x => x.Name == Program.adminRole);
             var m = Context.Message;
